@@ -1,0 +1,54 @@
+using IPETRONIK.IPEmotion.Acquisition.MalApi;
+
+namespace PLIN
+{
+    /// <summary>
+    /// IMalNodeExtension
+    /// Is the implementation of the PLIN Protocol node.
+    /// </summary>
+    public class PLINProtocolLin: IMalNodeExtension
+    {
+        /// <summary>
+        /// IMalNodeExtension member variable.
+        /// </summary>
+        private IMalNode malNode;
+
+        #region IMalNodeExtension
+
+        /// <summary>
+        /// IMalNodeExtension
+        /// </summary>
+        public void InitAfterUserCreate()
+        {
+            // Not required, stays empty
+        }
+
+        /// <summary>
+        /// IMalNodeExtension
+        /// </summary>
+        public void InitAfterLoad()
+        {
+            // Not required, stays empty
+        }
+
+        /// <summary>
+        /// IMalNodeExtension
+        /// </summary>
+        public void CleanupBeforeUserDelete()
+        {
+            // Not required, stays empty
+        }
+
+        /// <summary>
+        /// IMalNodeExtension
+        /// Get/set this module's MAL node.
+        /// </summary>
+        public IMalNode MalNode
+        {
+            get { return this.malNode; }
+            set { this.malNode = value; }
+        }
+
+        #endregion
+    }
+}

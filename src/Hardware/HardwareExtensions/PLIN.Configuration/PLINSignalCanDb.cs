@@ -1,0 +1,82 @@
+using IPETRONIK.IPEmotion.Acquisition.MalApi;
+using IPETRONIK.Shared.Types;
+using PLIN.Configuration.Properties;
+
+namespace PLIN
+{
+    /// <summary>
+    /// IMalNodeExtension
+    /// Is the implementation of the PLIN Signal node of CAN-DB.
+    /// </summary>
+    public class PLINSignalCanDb : IMalNodeExtension
+    {
+        /// <summary>
+        /// IMalNodeExtension member variable.
+        /// </summary>
+        private IMalNode malNode;
+
+        #region IMalNodeExtension
+
+        /// <summary>
+        /// IMalNodeExtension
+        /// </summary>
+        public void InitAfterUserCreate()
+        {
+            // Not required, stays empty
+        }
+
+        /// <summary>
+        /// IMalNodeExtension
+        /// </summary>
+        public void InitAfterLoad()
+        {
+            // Not required, stays empty
+        }
+
+        /// <summary>
+        /// IMalNodeExtension
+        /// </summary>
+        public void CleanupBeforeUserDelete()
+        {
+            // Not required, stays empty
+        }
+
+        /// <summary>
+        /// IMalNodeExtension
+        /// Get/set this module's MAL node.
+        /// </summary>
+        public IMalNode MalNode
+        {
+            get { return this.malNode; }
+            set { this.malNode = value; }
+        }
+        #endregion
+
+        #region Setter
+
+        /// <summary>
+        /// Is called after a new data direction has been specified.
+        /// If so, adapt the ECU node.
+        /// </summary>
+        /// <param name="newDirection"></param>
+        public void DirectionChanged(DataDirection newDirection)
+        {
+            // setting direction to receive doesn't change the ECU mode
+            if (newDirection == DataDirection.Receive)
+                return;
+
+            IMalNode ecuNode = malNode.ParentMalNode.ParentMalNode.ParentMalNode.ParentMalNode.ParentMalNode.ParentMalNode;
+            // only change ecu mode if currently set for LIN Master
+            var mode = (ushort)ecuNode.GetParameter("mode");
+            if (mode != 2)
+                return;
+
+            // switch to LIN Slave
+            mode = 1;
+
+            ecuNode.SetParameter("mode", mode);
+            ecuNode.AddStatusInformation(Resources.MODE_ADAPTED);
+        }
+        #endregion
+    }
+}
