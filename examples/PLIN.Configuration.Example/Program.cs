@@ -1,5 +1,6 @@
 // Plays IPEmotion's part: lays out the PLIN node tree, attaches the plug-in's extensions and plays the user's edits.
 using System;
+using System.Collections.Generic;
 using IPETRONIK.IPEmotion.Acquisition.MalApi;
 using IPETRONIK.Shared.Types;
 using PLIN;
@@ -27,13 +28,14 @@ for (int i = 0; i < signals.Length; i++)
 {
     signalExtensions[i] = new PLINSignalCanDb { MalNode = signals[i] };
 }
-IMalNodeExtension[] extensions =
+List<IMalNodeExtension> extensions = new List<IMalNodeExtension>
 {
     new PLINSystem { MalNode = system }, new PCanUsbPro { MalNode = pcanUsbPro }, connectorExtension,
     new PLINEcu { MalNode = ecu }, new PLINEcuConfiguration { MalNode = ecuConfiguration },
-    new PLINProtocolLin { MalNode = protocol }, new PLINMessageListCanDb { MalNode = messageList }, messageExtension,
-    signalExtensions[0], signalExtensions[1], signalExtensions[2], signalExtensions[3], configuration
+    new PLINProtocolLin { MalNode = protocol }, new PLINMessageListCanDb { MalNode = messageList }, messageExtension
 };
+extensions.AddRange(signalExtensions);
+extensions.Add(configuration);
 foreach (IMalNodeExtension extension in extensions)
 {
     extension.InitAfterUserCreate();
@@ -50,7 +52,7 @@ configuration.PreStartAcquisition();
 configuration.PostStartAcquisition();
 configuration.PreStopAcquisition();
 configuration.PostStopAcquisition();
-Console.WriteLine($"attached {extensions.Length} extensions, hardware and acquisition hooks run");
+Console.WriteLine($"attached {extensions.Count} extensions, hardware and acquisition hooks run");
 
 // the user sets the connector to LIN master
 connector.SetParameter("mode", (ushort)2);
