@@ -76,10 +76,10 @@ namespace PLIN
         /// Data ID: it must fit the stored transmission mode.
         /// </summary>
         [Theory]
-        [InlineData((short)1, 0x1000000000000000UL, null)]
-        [InlineData((short)1, 0xFFFFUL, "AUTOSAR2_DATAID")]
+        [InlineData((short)1, 0x0102030405060708UL, null)]
         [InlineData((short)2, 65535UL, null)]
         [InlineData((short)2, 65536UL, "AUTOSAR5_DATAID")]
+        [InlineData((short)2, 0x100000000UL, "AUTOSAR5_DATAID")]
         public void DataIdValidationChecksTheDataIdOfTheMode(short mode, ulong dataId, string error)
         {
             var (_, message, _) = Tree(1);

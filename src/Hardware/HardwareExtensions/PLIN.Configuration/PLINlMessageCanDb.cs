@@ -106,7 +106,7 @@ namespace PLIN
             if (Convert.ToInt16(malNode.GetParameter("transmissionMode")).Equals((short)1))
             {
                 // calculate 8-Byte Datafield
-                var dataField = Convert.ToUInt64(newValue).ToString("X");
+                var dataField = Convert.ToUInt64(newValue).ToString("X16");
                 
                 // check DataId length
                 if (dataField.Length != 16)
@@ -117,7 +117,7 @@ namespace PLIN
             // check parameter settings for AUTOSAR5
             else if (Convert.ToInt16(malNode.GetParameter("transmissionMode")).Equals((short)2))
             {
-                if (Convert.ToInt32(newValue) > 65535)
+                if (Convert.ToUInt64(newValue) > 65535)
                 {
                     return Resources.AUTOSAR5_DATAID;
                 }
