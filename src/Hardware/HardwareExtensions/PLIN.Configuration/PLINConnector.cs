@@ -53,13 +53,13 @@ namespace PLIN
                 return;
 
             // determine any usage of DataDirection.None and overwrite with DataDirection.Receive
-            List<IMalChannel> pulseSignals = malNode.GetChannelList();
-            foreach (IMalChannel pulse in pulseSignals)
+            List<IMalChannel> channels = malNode.GetChannelList();
+            foreach (IMalChannel channel in channels)
             {
-                if (pulse.DataDirection == DataDirection.None)
+                if (channel.DataDirection == DataDirection.None)
                 {
-                    pulse.DataDirection = DataDirection.Receive;
-                    ((IMalNode)pulse).AddStatusInformation(Resources.DIRECTION_ADAPTED);
+                    channel.DataDirection = DataDirection.Receive;
+                    ((IMalNode)channel).AddStatusInformation(Resources.DIRECTION_ADAPTED);
                 }
             }
         }
