@@ -63,17 +63,17 @@ namespace PLIN
             if (Convert.ToInt16(newValue) == 1)
             {
                 List<IMalChannel> childChannels = malNode.GetChannelList();
-                int dataLength2 = 0;
-                bool validDataLength2 = false;
+                int dataLength = 0;
+                bool invalidDataSize = false;
                 // check bit length of each subelement and calculate total length;
                 foreach (IMalChannel child in childChannels)
                 {
-                    if ((dataLength2 == 0 && child.DataSize != 1) || (dataLength2 != 0 && child.DataSize != 1))
-                        validDataLength2 = true;
-                    dataLength2 += child.DataSize;
+                    if ((dataLength == 0 && child.DataSize != 1) || (dataLength != 0 && child.DataSize != 1))
+                        invalidDataSize = true;
+                    dataLength += child.DataSize;
                 }
 
-                if (dataLength2 != 4 || validDataLength2)
+                if (dataLength != 4 || invalidDataSize)
                 {
                     return Resources.TRANSMISSION_MODE_AUTOSAR2;
                 }
@@ -82,17 +82,17 @@ namespace PLIN
             else if (Convert.ToInt16(newValue) == 2)
             {
                 List<IMalChannel> childChannels = malNode.GetChannelList();
-                int dataLength41 = 0;
-                bool validDataLength41 = false;
+                int dataLength = 0;
+                bool invalidDataSize = false;
                 // check bit length of each subelement and calculate total length;
                 foreach (IMalChannel child in childChannels)
                 {
-                    if ((dataLength41 == 0 && child.DataSize != 2) || (dataLength41 != 0 && child.DataSize != 1))
-                        validDataLength41 = true;
-                    dataLength41 += child.DataSize;
+                    if ((dataLength == 0 && child.DataSize != 2) || (dataLength != 0 && child.DataSize != 1))
+                        invalidDataSize = true;
+                    dataLength += child.DataSize;
                 }
 
-                if (dataLength41 != 5 || validDataLength41)
+                if (dataLength != 5 || invalidDataSize)
                 {
                     return Resources.TRANSMISSION_MODE_AUTOSAR5;
                 }
