@@ -56,26 +56,26 @@ namespace PLIN
 
         /// <summary>
         /// Is called after a new data direction has been specified.
-        /// If so, adapt the ECU node.
+        /// If so, adapt the connector node.
         /// </summary>
         /// <param name="newDirection"></param>
         public void DirectionChanged(DataDirection newDirection)
         {
-            // setting direction to receive doesn't change the ECU mode
+            // setting direction to receive doesn't change the connector mode
             if (newDirection == DataDirection.Receive)
                 return;
 
-            IMalNode ecuNode = malNode.ParentMalNode.ParentMalNode.ParentMalNode.ParentMalNode.ParentMalNode.ParentMalNode;
-            // only change ecu mode if currently set for LIN Master
-            var mode = (ushort)ecuNode.GetParameter("mode");
+            IMalNode connectorNode = malNode.ParentMalNode.ParentMalNode.ParentMalNode.ParentMalNode.ParentMalNode.ParentMalNode;
+            // only change connector mode if currently set for LIN Master
+            var mode = (ushort)connectorNode.GetParameter("mode");
             if (mode != 2)
                 return;
 
             // switch to LIN Slave
             mode = 1;
 
-            ecuNode.SetParameter("mode", mode);
-            ecuNode.AddStatusInformation(Resources.MODE_ADAPTED);
+            connectorNode.SetParameter("mode", mode);
+            connectorNode.AddStatusInformation(Resources.MODE_ADAPTED);
         }
         #endregion
     }
